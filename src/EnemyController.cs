@@ -1188,13 +1188,13 @@ public class EnemyController : MonoBehaviour
         {
             if (transform.position.x < _target.transform.position.x)
             {
-                GameObject a = Instantiate(blood1, transform.position + new Vector3(0, 0.7f), blood1.transform.rotation);
-                Destroy(a, 0.8f);
+                GameObject eff = Instantiate(blood1, transform.position + new Vector3(0, 0.7f), blood1.transform.rotation);
+                Destroy(eff, 0.8f);
             }
             else
             {
-                GameObject a = Instantiate(blood, transform.position + new Vector3(0, 0.7f, 0), blood.transform.rotation);
-                Destroy(a, 0.8f);
+                GameObject eff = Instantiate(blood, transform.position + new Vector3(0, 0.7f, 0), blood.transform.rotation);
+                Destroy(eff, 0.8f);
             }
         }
 
