@@ -62,4 +62,13 @@ public class Play
     }
 
     public string Saved => File.ReadAllText(PrefsPath);
+
+    /// <summary>Attacks to the right, turns left and attacks, turns right again.</summary>
+    public const string StrikeBothSides = "tap Attack; wait 0.6; press left; wait 0.04; release left; tap Attack; wait 0.6; "
+        + "press right; wait 0.04; release right";
+
+    /// <summary>A returning player past the tutorial with weapon 9 at its best, who kills most enemies in one hit.</summary>
+    public const string Strong = "Tutorial=4 indexVukhi=9 levelUpgrade9=5 levelPlayer=60 ";
+
+    public static string Repeat(string commands, int times) => string.Join("; ", Enumerable.Repeat(commands, times));
 }

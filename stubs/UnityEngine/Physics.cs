@@ -58,6 +58,8 @@ namespace UnityEngine
     public static class Physics2D
     {
         public const float gravity = -9.81f;
+        /// <summary>The default material's friction, which slows a body that rests on the ground.</summary>
+        const float friction = 0.4f;
         internal static int lastId;
         static HashSet<(int, int)> contacts = new HashSet<(int, int)>();
         static HashSet<(int, int)> overlaps = new HashSet<(int, int)>();
@@ -93,6 +95,8 @@ namespace UnityEngine
                     {
                         p.y += g.Max.y - solid.Min.y;
                         if (body.velocity.y < 0) body.velocity.y = 0;
+                        float slow = Math.Min(Math.Abs(body.velocity.x), friction * -gravity * body.gravityScale * dt);
+                        body.velocity.x -= Math.Sign(body.velocity.x) * slow;
                     }
                     else
                     {
