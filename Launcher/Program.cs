@@ -57,7 +57,7 @@ public static class Program
                 Show(arg);
                 break;
             case "state":
-                Console.WriteLine(Fields(GameManager.GetInstance()));
+                Console.WriteLine(Fields(GameManager.GetInstance()) + " timeScale=" + Time.timeScale);
                 break;
             case "scene":
                 Application.LoadLevel(arg);
