@@ -90,7 +90,8 @@ namespace UnityEngine
                 {
                     if (!Overlap(solid, g)) continue;
                     Vector3 p = body.transform.position;
-                    bool landing = before.y + solid.offset.y - solid.size.y / 2 >= g.Max.y - 0.05f;
+                    float sideways = Math.Min(solid.Max.x - g.Min.x, g.Max.x - solid.Min.x);
+                    bool landing = before.y + solid.offset.y - solid.size.y / 2 >= g.Max.y - 0.05f || g.Max.y - solid.Min.y < sideways;
                     if (landing)
                     {
                         p.y += g.Max.y - solid.Min.y;
