@@ -53,3 +53,40 @@ public class EnemyTests
         Assert.Contains("clip=(-0.4, 0, 1, 1)", partial.Output);
     }
 }
+
+/// <summary>The bosses' own patterns, met after the first wave of their stage is cleared.</summary>
+public class BossTests
+{
+    /// <summary>Weapon 3 at its best: its skills hit all around, so the first wave falls whatever side it comes from.</summary>
+    static readonly string ClearFirstWave = "wait 2.1; " + Play.Repeat("tap Skill2; wait 1.1; tap Skill1; wait 1.1; " + Play.StrikeBothSides, 5);
+
+    const string Dao = "Tutorial=4 indexVukhi=3 levelUpgrade3=5 levelUpgrade0=5 levelPlayer=89 ";
+
+    [Fact]
+    public void LaserBossBurnsFromAfarAndThrowsBombsNearer()
+    {
+        Play p = Play.Run("GamePlay", ClearFirstWave + "; show health-bar; wait 1; show Enemy21(Clone); show health-bar; show LaserHit(Clone); "
+            + "press right; wait 3; release right; wait 2; state", Dao + "stage=30");
+        string[] shows = p.Output.Split("> show");
+        Assert.Contains("Enemy21(Clone): active=True position=(18,", shows[2]);
+        Assert.Contains("animation=attack ", shows[2]);
+        double before = double.Parse(shows[1].Split("clip=(")[1].Split(',')[0]);
+        double after = double.Parse(shows[3].Split("clip=(")[1].Split(',')[0]);
+        Assert.True(after < before);
+        Assert.Contains("LaserHit(Clone): active=True", shows[4]);
+        Assert.True(p.Int("AllBoom") > 0);
+    }
+
+    [Fact]
+    public void SinkingBossTakesDamageOnlyWhileSunk()
+    {
+        Play p = Play.Run("GamePlay", ClearFirstWave + "; wait 4.4; tap Attack; wait 0.3; show Enemy22(Clone); wait 4.5; press left; wait 0.04; release left; tap Attack; wait 0.3; show Enemy22(Clone)",
+            Dao + "stage=40");
+        string[] shows = p.Output.Split("> show");
+        Assert.Contains("HealthMaxEnemy=1500000", shows[1]);
+        Assert.Contains("animation=attack1", shows[1]);
+        Assert.Contains("animation=met", shows[2]);
+        Assert.Contains("position=(-0, -3.5, 0)", shows[2]);
+        Assert.Contains("HealthMaxEnemy=1451800", shows[2]);
+    }
+}
