@@ -107,4 +107,18 @@ public class HeroTests
         Assert.Equal(20, coin.Int("TotalCoin"));
         Assert.Equal(20, coin.Int("TotalgoldStage"));
     }
+
+    [Fact]
+    public void AttackPickupDoublesDamageForTenSeconds()
+    {
+        Play p = Play.Run("GamePlay", "wait 2.1; " + Play.Repeat("tap Skill2; wait 1.1; tap Skill1; wait 1.1; " + Play.StrikeBothSides, 5)
+            + "; show AttackItem(Clone); press right; wait 0.8; release right; state; show icon-attack; wait 10.5; state; show icon-attack",
+            "Tutorial=4 stage=61 indexVukhi=3 levelUpgrade3=5 levelUpgrade0=5 levelPlayer=89", 2);
+        string[] steps = p.Output.Split("> state");
+        Assert.Contains("AttackItem(Clone): active=True", steps[0]);
+        Assert.Contains("hesotangdame=2", steps[1]);
+        Assert.Contains("icon-attack: active=True", steps[1]);
+        Assert.Contains("hesotangdame=1", steps[2]);
+        Assert.Contains("icon-attack: active=False", steps[2]);
+    }
 }
