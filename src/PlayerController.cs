@@ -377,10 +377,10 @@ public class PlayerController : MonoBehaviour
         // events. Without these subscriptions attacks would deal no damage and would never end.
         skeletonAnimationHead.state.Complete += AnimationComplete;
         skeletonAnimationHead.state.Event += ActiveSkill;
-        // The tutorial reaches this scene at step 2, so the attack hand is shown right away.
-        if (GameManager.GetInstance().Tutorial == 0 && GameManager.GetInstance().number_tutorial == 2)
+        // The tutorial starts at step 0, so the hand over the left button is shown right away.
+        if (GameManager.GetInstance().Tutorial == 0 && GameManager.GetInstance().number_tutorial == 0)
         {
-            HandTutorial[2].SetActive(true);
+            HandTutorial[0].SetActive(true);
         }
 
         // Coin value by stage: 20 up to stage 20, then 30, 50 and 60 for each further band of ten,

@@ -34,7 +34,7 @@ public class StageTests
     [Fact]
     public void TutorialGuidesLeftRightAttackSkillsAndSlideBeforeTheWaves()
     {
-        Play p = Play.Run("GamePlay", "show Skill1; show Pause; show Slide; wait 3; state; press left; wait 0.6; release left; show hand-right; "
+        Play p = Play.Run("GamePlay", "show Skill1; show Pause; show Slide; wait 3; state; show hand-left; press left; wait 0.6; release left; show hand-right; "
             + "press right; wait 0.6; release right; show hand-attack; show Attack; tap Attack; show Skill1; show hand-skill1; wait 1; tap Skill1; "
             + "wait 1.2; show hand-skill2; show Skill2; tap Skill2; wait 1.2; show hand-slide; show Slide; state; tap Slide; wait 0.1; state; "
             + "show Attack; show Skill1",
@@ -44,10 +44,11 @@ public class StageTests
         Assert.Contains("collider=off", shows[2]);
         Assert.Contains("collider=off", shows[3]);
         Assert.Contains("AllEnemy=0", shows[5]);
+        Assert.Contains("hand-left: active=True", shows[6]);
         Assert.Contains("hand-right: active=True", p.Output);
         Assert.Contains("hand-attack: active=True", p.Output);
-        Assert.Contains("collider=on", shows[14]);
-        Assert.Contains("collider=on", shows[16]);
+        Assert.Contains("collider=on", shows[15]);
+        Assert.Contains("collider=on", shows[17]);
         Assert.Contains("hand-skill1: active=True", p.Output);
         Assert.Contains("hand-skill2: active=True", p.Output);
         Assert.Contains("hand-slide: active=True", p.Output);
