@@ -204,7 +204,6 @@ public class SkeletonRenderer : MonoBehaviour
 public class SkeletonAnimation : SkeletonRenderer
 {
     public bool loop;
-    public float timeScale = 1;
     Spine.AnimationState made;
 
     public Spine.AnimationState state => made ??= new Spine.AnimationState(skeletonDataAsset);
@@ -218,7 +217,7 @@ public class SkeletonAnimation : SkeletonRenderer
         }
     }
 
-    void Update() => state.Update(Time.deltaTime * timeScale);
+    void Update() => state.Update(Time.deltaTime);
 }
 
 public class SkeletonGhost : MonoBehaviour

@@ -57,7 +57,6 @@ namespace UnityEngine
             frame++;
             Time.unscaledDeltaTime = FrameTime;
             Time.deltaTime = FrameTime * Time.timeScale;
-            Time.unscaledTime += Time.unscaledDeltaTime;
             Time.time += Time.deltaTime;
 
             foreach (MonoBehaviour mb in Live())
@@ -349,7 +348,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime;
         public static float timeScale = 1;
         public static float time;
-        public static float unscaledTime;
         internal static float levelStart;
 
         public static float timeSinceLevelLoad => time - levelStart;

@@ -14,11 +14,9 @@ namespace UnityEngine
         public static readonly List<string> played = new List<string>();
         public AudioClip clip;
         public bool mute;
-        public bool isPlaying;
 
         public void Play()
         {
-            isPlaying = true;
             if (!mute && clip != null) played.Add(clip.name);
         }
 

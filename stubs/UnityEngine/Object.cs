@@ -30,7 +30,8 @@ namespace UnityEngine
 
         public static implicit operator bool(Object o) => o != null;
 
-        public override bool Equals(object other) => other is Object o ? this == o : other == null && destroyed;
+        /// <summary>Collections find the very object, destroyed or not.</summary>
+        public override bool Equals(object other) => ReferenceEquals(this, other);
 
         public override int GetHashCode() => base.GetHashCode();
 
@@ -256,15 +257,11 @@ namespace UnityEngine
 
         public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName);
 
-        public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == (object)this);
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             Coroutine co = new Coroutine { owner = this, routine = routine };
             Engine.Resume(co);
             return co;
         }
-
-        public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == (object)this);
     }
 }
