@@ -37,7 +37,7 @@ public class MapTests
     {
         Play p = Play.Run("map", "tap switch-map; show MapHard; show MapEasy; show Easytext; show hard-map-2; show hard-map-3; state; "
             + "tap switch-map; show MapHard; show Hardtext; state", Done + "key_stage=25 key_stageHard=12");
-        string hard = p.After("tap switch-map; show MapHard"[..14]);
+        string hard = p.After("tap switch-map");
         Assert.Contains("MapHard: active=True", p.Output);
         Assert.Contains("MapEasy: active=False", p.Output);
         Assert.Contains("Easytext: active=True", p.Output);
@@ -56,7 +56,7 @@ public class MapTests
             Done + "key_stage=25");
         Assert.Contains("WindowsStage: active=True", p.Output);
         Assert.Contains("WindowsStageHard: active=False", p.Output);
-        Assert.Contains("map=2", p.After("state"[..5]));
+        Assert.Contains("map=2", p.After("state"));
         Assert.Equal(14, p.Int("stage"));
         Assert.Contains("[scene] loaded Loading", p.After("tap stage-14"));
         Play hard = Play.Run("map", "tap hard-map-3; show WindowsStageHard; state", Done + "isHard=1 key_stageHard=30");

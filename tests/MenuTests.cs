@@ -24,7 +24,7 @@ public class MenuTests
     {
         Play p = Play.Run("Menu", "tap Start; wait 2.6; tap Start; wait 0.1; show Start; wait 0.2; state");
         Assert.Contains("Start does not respond", p.Output);
-        Assert.DoesNotContain("loaded map", p.After("wait 0.1"[..8]).Split("> wait 0.2")[0]);
+        Assert.DoesNotContain("loaded map", p.After("wait 0.1").Split("> wait 0.2")[0]);
         Assert.Contains("[scene] loaded map", p.After("wait 0.2"));
     }
 
