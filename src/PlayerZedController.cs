@@ -49,6 +49,19 @@ public class PlayerZedController : MonoBehaviour
         skeletonAnimationHead.state.Event += ActiveSkill;
     }
 
+    /// <summary>
+    /// Shown by skill2Zed it faces the hero's side; hidden, an action cut short is dropped.
+    /// </summary>
+    private void OnEnable()
+    {
+        transform.localScale = new Vector3(isright ? 1 : -1, 1, 1);
+    }
+
+    private void OnDisable()
+    {
+        AnimationComplete(null, 0, 0);
+    }
+
     private void Update()
     {
         // Walks within -5..18.5 while no attack or skill runs, else stands.
@@ -114,15 +127,22 @@ public class PlayerZedController : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Attack and Skill 1 presses count only while the clone is shown; Skill 2 is pressed before
+    /// skill2Zed shows it.
+    /// </summary>
     public void OnclickAttack()
     {
-        attack = true;
-        isComplete = false;
+        if (gameObject.activeSelf)
+        {
+            attack = true;
+            isComplete = false;
+        }
     }
 
     public void OnclickSkill1()
     {
-        if (!skill2 && !attack)
+        if (!skill2 && !attack && gameObject.activeSelf)
         {
             skill1 = true;
         }

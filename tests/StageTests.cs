@@ -88,19 +88,22 @@ public class StageTests
     [Fact]
     public void ZedCloneShowsForTwentySecondsAndHitsWithTheHerosDamage()
     {
-        Play p = Play.Run("GamePlay", "show PlayerPhanThan; wait 2.05; tap Skill2; wait 2; show PlayerPhanThan; press left; wait 0.04; release left; wait 0.2; "
-            + "show Enemy12(Clone); tap Attack; wait 0.3; show Enemy12(Clone); show PlayerPhanThan; wait 17.8; show PlayerPhanThan; wait 0.3; show PlayerPhanThan",
-            "Tutorial=4 stage=45 indexVukhi=9", 2);
+        Play p = Play.Run("GamePlay", "show PlayerPhanThan; press left; wait 0.04; release left; tap Attack; wait 2.05; tap Skill2; wait 0.6; "
+            + "show PlayerPhanThan; show Enemy12(Clone); wait 0.9; show Enemy12(Clone); press right; wait 0.04; release right; wait 0.2; "
+            + "tap Attack; wait 0.3; show Enemy12(Clone); show PlayerPhanThan; wait 18.3; show PlayerPhanThan; wait 0.3; show PlayerPhanThan",
+            "Tutorial=4 stage=45 indexVukhi=9", 5);
         string[] shows = p.Output.Split("> show");
         Assert.Contains("PlayerPhanThan: active=False", shows[1]);
-        Assert.Contains("PlayerPhanThan: active=True position=(-1.5, -1.8, 0)", shows[2]);
+        Assert.Contains("PlayerPhanThan: active=True position=(1.45, -1.8, 0) scale=(-1, 1, 1)", shows[2]);
+        Assert.Contains("animation=skill 2", shows[2]);
         Assert.Contains("damagePlayer=45025", shows[2]);
         Assert.Contains("HealthMaxEnemy=204000", shows[3]);
-        Assert.Contains("HealthMaxEnemy=113950", shows[4]);
-        Assert.Contains("scale=(-1, 1, 1)", shows[5]);
-        Assert.Contains("animation=attack 1", shows[5]);
-        Assert.Contains("PlayerPhanThan: active=True", shows[6]);
-        Assert.Contains("PlayerPhanThan: active=False", shows[7]);
+        Assert.Contains("HealthMaxEnemy=158975", shows[4]);
+        Assert.Contains("HealthMaxEnemy=68925", shows[5]);
+        Assert.Contains("scale=(1, 1, 1)", shows[6]);
+        Assert.Contains("animation=attack 1", shows[6]);
+        Assert.Contains("PlayerPhanThan: active=True", shows[7]);
+        Assert.Contains("PlayerPhanThan: active=False", shows[8]);
     }
 
     [Fact]
