@@ -47,7 +47,7 @@ public class GamePlayController : MonoBehaviour {
 	SpawnPool pool;
 	public GoogleAnalyticsV4 _googleAnalyticsV4; // Goi object GA de thuc thi Analytics
 
-	int localTimeScale = 1; // tang toc` game
+	float localTimeScale = 1; // tang toc` game
 
 	//so enemy sinh ra mot level endless
 	int EnemyEndless = 1;
@@ -635,7 +635,7 @@ public class GamePlayController : MonoBehaviour {
 		// while paused, leaves the toggle unchanged.
 		if(Time.timeScale == 1){			
 			Time.timeScale = 1.3f;
-			Time.timeScale = 1.3f;
+			localTimeScale = 1.3f;
 			item.GetComponent<tk2dSprite>().SetSprite("x2");
 
 
@@ -671,7 +671,6 @@ public class GamePlayController : MonoBehaviour {
 
 		// WaitForSeconds runs on scaled time, so at 0.5 timeScale this is about 5 real seconds.
 		yield return new WaitForSeconds (2.5f);
-		SaveGameController.SaveGame();
 		Time.timeScale = 1;
 		systemWin.SetActive(true);
 
@@ -690,8 +689,8 @@ public class GamePlayController : MonoBehaviour {
 		texhMeshWinLose [1].Commit ();
 
 		if (!GameManager.GetInstance ().isHard) {
-			if (GameManager.GetInstance ().BonusStage [GameManager.GetInstance ().stage - 1] == -1) {
-				GameManager.GetInstance ().BonusStage [GameManager.GetInstance ().stage - 1]++;
+			if (GameManager.GetInstance ().BonusStage [localStage - 1] == -1) {
+				GameManager.GetInstance ().BonusStage [localStage - 1]++;
 			} else {
 				// A repeat win pays a fifth of the stage reward. For example, stage 10 gives 3000
 				// on the first win and 600 afterwards. -1 in BonusStage marks a stage never won
@@ -699,8 +698,8 @@ public class GamePlayController : MonoBehaviour {
 				Bonus = localBonus / 5; // neu win lan` 2 nhan ti le
 			}
 		} else {
-			if (GameManager.GetInstance ().BonusStageHard [GameManager.GetInstance ().stage - 1] == -1) {
-				GameManager.GetInstance ().BonusStageHard [GameManager.GetInstance ().stage - 1]++;
+			if (GameManager.GetInstance ().BonusStageHard [localStage - 1] == -1) {
+				GameManager.GetInstance ().BonusStageHard [localStage - 1]++;
 			} else {
 				Bonus = localBonus / 5; // neu win lan` 2 nhan ti le
 			}
@@ -723,5 +722,6 @@ public class GamePlayController : MonoBehaviour {
 			HandTutorial.SetActive (true);
 
 		}
+		SaveGameController.SaveGame();
 	}
 }

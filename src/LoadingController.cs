@@ -5,6 +5,8 @@ public class LoadingController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+        // Resets timeScale in case the previous scene left the game paused.
+        Time.timeScale = 1f;
         StartCoroutine(LoadingGame());
 	}
 	

@@ -272,9 +272,9 @@ public class PlayerController : MonoBehaviour
             _googleAnalyticsV4 = GameObject.FindGameObjectWithTag("GA").GetComponent<GoogleAnalyticsV4>();
         }
 
-        // Each weapon sets its melee reach (distanceFollowStick) and extra health. Cases 2, 3 and
-        // 5 read levelUpgrade[3], and case 4 reads levelUpgrade[4]. Case 6 sets no reach, so the
-        // field keeps its default of 0.
+        // Each weapon sets its melee reach (distanceFollowStick) and extra health. Cases 2 to 5
+        // read their own weapon's levelUpgrade. Case 6 sets no reach, so the field keeps its
+        // default of 0.
         switch (GameManager.GetInstance().indexVukhi)
         {
             case 0:
@@ -289,7 +289,7 @@ public class PlayerController : MonoBehaviour
                 break;
             case 2:
                 stickman[2].SetActive(true);
-                if (GameManager.GetInstance().levelUpgrade[3] <= 0)
+                if (GameManager.GetInstance().levelUpgrade[2] <= 0)
                 {
                     distanceFollowStick = 1.7f;
                 }
@@ -325,7 +325,7 @@ public class PlayerController : MonoBehaviour
                 break;
             case 5:
                 stickman[5].SetActive(true);
-                if (GameManager.GetInstance().levelUpgrade[3] <= 0)
+                if (GameManager.GetInstance().levelUpgrade[5] <= 0)
                 {
                     distanceFollowStick = 2.2f;
                 }
@@ -1162,8 +1162,8 @@ public class PlayerController : MonoBehaviour
     }
 
     /// <summary>
-    /// Refills health to a new ceiling after a level-up. It always adds 15 percent and resets the
-    /// health bar to full.
+    /// Refills health to a new ceiling after a level-up, with the Tinker's percent as Start adds it,
+    /// and resets the health bar to full.
     /// </summary>
     public void countDownBlood()
     {
@@ -1172,7 +1172,7 @@ public class PlayerController : MonoBehaviour
         Destroy(eff, 1f);
 
         HealthPlayerNotTinker = 500*GameManager.GetInstance().levelPlayer + healthOfWeapon;
-        HealthTinkerIncrease = HealthPlayerNotTinker*15/100;
+        HealthTinkerIncrease = HealthPlayerNotTinker*phantramtinker/100;
         HealthMaxPlayer = HealthPlayerNotTinker + HealthTinkerIncrease;
         healthLocal = HealthMaxPlayer;
         bloodPlayer.ClipRect = new Rect(0f, 0f, 1f, 1f);

@@ -21,15 +21,15 @@ public class EndTests
         Assert.Equal(500 + p.Int("TotalgoldStage"), p.Int("TotalCoin"));
         Assert.True(p.After("show gift-coin").Contains("gift-coin: active=True") ^ p.After("show gift-1").Contains("gift-1: active=True"));
         Assert.Contains("key_stage=2", p.Saved);
-        Assert.Contains("BonusStage=-1,0,-1,", p.Output);
+        Assert.Contains("BonusStage=0,-1,", p.Output);
         Assert.DoesNotContain("[rate]", p.Output);
         Assert.DoesNotContain("[ads] interstitial shown", p.Output);
     }
 
     [Theory]
-    [InlineData("BonusStage1=0", "100", "key_stage=2")]
+    [InlineData("BonusStage0=0", "100", "key_stage=2")]
     [InlineData("isHard=1", "500", "key_stageHard=2")]
-    [InlineData("isHard=1 BonusStageHard1=0", "100", "key_stageHard=2")]
+    [InlineData("isHard=1 BonusStageHard0=0", "100", "key_stageHard=2")]
     public void RepeatWinPaysAFifthAndHardModeKeepsItsOwnProgress(string progress, string bonus, string unlocked)
     {
         Play p = Play.Run("GamePlay", Win + "; show win-bonus", Play.Strong + progress);
@@ -82,8 +82,11 @@ public class EndTests
     [Fact]
     public void ProgressSavedOnAWinIsReadBackAtTheNextStart()
     {
-        Play p = Play.Run("GamePlay", Win, Play.Strong + "key_sound=0 numberHealth=5");
+        Play p = Play.Run("GamePlay", Win, Play.Strong + "key_sound=0 numberHealth=5 TotalCoin=1000");
+        int total = p.Int("TotalCoin");
         p.Again("Menu", "state");
+        Assert.Equal(total, p.Int("TotalCoin"));
+        Assert.Contains("BonusStage=0,-1,", p.Output);
         Assert.Equal(2, p.Int("key_stage"));
         Assert.Equal(2, p.Int("stage"));
         Assert.Equal(0, p.Int("key_sound"));
@@ -96,7 +99,7 @@ public class EndTests
     public void PauseStopsTheWavesAndContinueResumesThem()
     {
         Play p = Play.Run("GamePlay", "wait 1; tap Pause; show PauseWindow; state; wait 3; state; tap Continue; wait 1.1; state; "
-            + "tap speed; show speed; state; tap speed; show speed; state", "Tutorial=4");
+            + "tap speed; show speed; state; tap Pause; tap Continue; state; tap speed; show speed; state; tap Pause; tap pause-replay; wait 8", "Tutorial=4");
         Assert.Contains("PauseWindow: active=True", p.Output);
         string[] states = p.Output.Split("> state");
         Assert.Contains("timeScale=0", states[1]);
@@ -105,8 +108,10 @@ public class EndTests
         Assert.Contains("timeScale=1", states[3]);
         Assert.Contains("sprite=x2", states[3]);
         Assert.Contains("timeScale=1.3", states[4]);
-        Assert.Contains("sprite=x1", states[4]);
-        Assert.Contains("timeScale=1", states[5]);
+        Assert.Contains("timeScale=1.3", states[5]);
+        Assert.Contains("sprite=x1", states[5]);
+        Assert.Contains("timeScale=1", states[6]);
+        Assert.Contains("[scene] loaded gameplay", p.After("tap pause-replay"));
     }
 
     [Theory]

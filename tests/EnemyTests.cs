@@ -39,7 +39,7 @@ public class EnemyTests
     [Fact]
     public void KillAddsExpAndAFullBarRaisesTheLevelAndRefillsHealth()
     {
-        Play p = Play.Run("GamePlay", "wait 8; show health-bar; " + Play.Repeat("tap Attack; wait 0.55", 12) + "; state; show exp-bar; show health-bar",
+        Play p = Play.Run("GamePlay", "wait 8; show health-bar; " + Play.Repeat("tap Attack; wait 0.55", 12) + "; state; show exp-bar; show health-bar; wait 6; show health-bar",
             Done + "ExpEnemyDie=95");
         Assert.StartsWith("(-", p.Output.Split("clip=")[1]);
         Assert.Equal(1, p.Int("numberKill"));
@@ -47,7 +47,8 @@ public class EnemyTests
         Assert.Equal(2, p.Int("levelPlayer"));
         Assert.Equal(0, p.Int("ExpEnemyDie"));
         Assert.Contains("clip=(-1, 0, 1, 1)", p.After("show exp-bar"));
-        Assert.Contains("clip=(0, 0, 1, 1)", p.After("show health-bar"));
+        Assert.Contains("clip=(0, 0, 1, 1)", p.After("show exp-bar"));
+        Assert.Contains("clip=(-0.024, 0, 1, 1)", p.After("wait 6"));
         Play partial = Play.Run("GamePlay", "wait 8; " + Play.Repeat("tap Attack; wait 0.55", 12) + "; state; show exp-bar", Done + "ExpEnemyDie=50");
         Assert.Equal(60, partial.Int("ExpEnemyDie"));
         Assert.Contains("clip=(-0.4, 0, 1, 1)", partial.Output);

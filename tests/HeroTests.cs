@@ -53,6 +53,9 @@ public class HeroTests
         Assert.Contains("last=clipBlood", shows[5]);
         Assert.Contains("animation=none_dung im", shows[6]);
         Assert.Contains("animation=none_attack_1", shows[7]);
+        Play reach = Play.Run("GamePlay", "wait 2.05; press right; wait 0.16; release right; press left; wait 0.04; release left; "
+            + "show Enemy12(Clone); tap Attack; wait 0.3; show Enemy12(Clone)", Done + "stage=45 indexVukhi=5 levelUpgrade5=1", 2);
+        Assert.Contains("HealthMaxEnemy=194975", reach.After("tap Attack"));
     }
 
     [Theory]
