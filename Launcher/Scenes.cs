@@ -205,11 +205,17 @@ public static class Scenes
         Obj("LoadingController").AddComponent<LoadingController>();
     }
 
-    static GameObject Effect(string name, bool body = false, bool rig = false)
+    static GameObject Effect(string name, bool body = false, bool rig = false, PlayerController hero = null)
     {
         GameObject go = Obj(name);
         if (body) go.AddComponent<Rigidbody2D>().gravityScale = 0;
         if (rig) Rig(go, null);
+        if (hero != null)
+        {
+            // the hit: tall enough that an effect thrown overhead reaches the enemies on the ground
+            Box(go, 1, 8, true);
+            go.AddComponent<BulletController>().Player = hero;
+        }
         return Prefab(go);
     }
 
@@ -395,18 +401,18 @@ public static class Scenes
         Button("lose-map", gp, "OnclickMap", pc.systemLose);
 
         // the prefabs
-        pc.Effskill2Cloud = Effect("Effskill2Cloud");
-        pc.Effskill1Cloud = Effect("Effskill1Cloud", true);
-        pc.Bullet1Cross = Effect("Bullet1Cross", true);
-        pc.Bullet2Cross = Effect("Bullet2Cross", true);
-        pc.Effskill22Cross = Effect("Effskill22Cross", true);
-        pc.Effskill1Cross = Effect("Effskill1Cross", true);
-        pc.Effskill2Cross = Effect("Effskill2Cross", true);
-        pc.Effskill2Katana = Effect("Effskill2Katana");
-        pc.Effskill2Claw = Effect("Effskill2Claw", true);
-        pc.Effskill2Pike = Effect("Effskill2Pike", false, true);
-        pc.Effatk5Zed = Effect("Effatk5Zed", true, true);
-        pc.Effskill1Zed = Effect("Effskill1Zed", true, true);
+        pc.Effskill2Cloud = Effect("Effskill2Cloud", false, false, pc);
+        pc.Effskill1Cloud = Effect("Effskill1Cloud", true, false, pc);
+        pc.Bullet1Cross = Effect("Bullet1Cross", true, false, pc);
+        pc.Bullet2Cross = Effect("Bullet2Cross", true, false, pc);
+        pc.Effskill22Cross = Effect("Effskill22Cross", true, false, pc);
+        pc.Effskill1Cross = Effect("Effskill1Cross", true, false, pc);
+        pc.Effskill2Cross = Effect("Effskill2Cross", true, false, pc);
+        pc.Effskill2Katana = Effect("Effskill2Katana", false, false, pc);
+        pc.Effskill2Claw = Effect("Effskill2Claw", true, false, pc);
+        pc.Effskill2Pike = Effect("Effskill2Pike", false, true, pc);
+        pc.Effatk5Zed = Effect("Effatk5Zed", true, true, pc);
+        pc.Effskill1Zed = Effect("Effskill1Zed", true, true, pc);
         pc.EffOfBuffHealth = Effect("EffOfBuffHealth");
         pc.EffOfLevelUp = Effect("EffOfLevelUp");
         pc.tangAttack = Effect("tangAttack");

@@ -58,6 +58,16 @@ public class HeroTests
         Assert.Contains("HealthMaxEnemy=194975", reach.After("tap Attack"));
     }
 
+    [Fact]
+    public void CrossBulletsHurtTheEnemyInFrontByTheHerosDamage()
+    {
+        Play p = Play.Run("GamePlay", "wait 2.05; tap Attack; wait 0.5; show Enemy12(Clone); press left; wait 0.04; release left; tap Attack; "
+            + "wait 0.5; show Enemy12(Clone); show Hero", Done + "stage=45 indexVukhi=6", 2);
+        string[] shows = p.Output.Split("> show");
+        Assert.Contains("HealthMaxEnemy=204000", shows[1]);
+        Assert.Equal(204000 - p.Int("damagePlayer"), int.Parse(shows[2].Split("HealthMaxEnemy=")[1].Split(' ')[0]));
+    }
+
     [Theory]
     [InlineData("indexVukhi=1 levelUpgrade1=2 levelPlayer=3 levelUpgrade0=2", 656)]
     [InlineData("indexVukhi=0 levelPlayer=1", 50)]
