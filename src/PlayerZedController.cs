@@ -32,12 +32,12 @@ public class PlayerZedController : MonoBehaviour
     private float distance;
 
     /// <summary>
-    /// Weapon 9's row of PlayerController.AnimationName: 0 idle, 2 walk, 3 to 6 attacks 1 to 4, 7 skill
-    /// 1, 8 skill 2, 9 attack 5.
+    /// The names of weapon 9's row of PlayerController.AnimationName that the clone plays: 0 idle,
+    /// 1 walk, 2 to 5 attacks 1 to 4, 6 skill 1, 7 skill 2, 8 attack 5.
     /// </summary>
     private readonly string[] AnimationName =
     {
-        "dung im", "hit", "walk", "attack 1", "attack 2", "attack 3", "attack 4", "skill 1", "skill 2", "attack 5", "die", "Slide"
+        "dung im", "walk", "attack 1", "attack 2", "attack 3", "attack 4", "skill 1", "skill 2", "attack 5"
     };
 
     private SkeletonAnimation skeletonAnimationHead;
@@ -70,14 +70,14 @@ public class PlayerZedController : MonoBehaviour
             transform.localScale = new Vector3(1, 1, 1);
             isright = true;
             GetComponent<Rigidbody2D>().velocity = Vector2.right * speed;
-            SetAnim(AnimationName[2], false);
+            SetAnim(AnimationName[1], false);
         }
         else if (go == 0 && !attack && !skill1 && !skill2 && transform.position.x > -5f)
         {
             transform.localScale = new Vector3(-1, 1, 1);
             isright = false;
             GetComponent<Rigidbody2D>().velocity = -Vector2.right * speed;
-            SetAnim(AnimationName[2], false);
+            SetAnim(AnimationName[1], false);
         }
         else
         {
@@ -93,28 +93,28 @@ public class PlayerZedController : MonoBehaviour
         {
             if (a == 0 && !chuyen)
             {
-                SetAnim(AnimationName[3], false);
+                SetAnim(AnimationName[2], false);
                 isComplete = true;
             }
             else if (a >= 1 && a <= 3 && chuyen && !isComplete)
             {
-                SetAnim(AnimationName[a + 3], false);
+                SetAnim(AnimationName[a + 2], false);
                 isComplete = true;
             }
             else if (a == 4 && chuyen && !isComplete)
             {
-                SetAnim(AnimationName[9], false);
+                SetAnim(AnimationName[8], false);
                 isComplete = true;
             }
         }
         if (skill1 && !skill2 && isComplete)
         {
-            SetAnim(AnimationName[7], false);
+            SetAnim(AnimationName[6], false);
             isComplete = false;
         }
         if (skill2 && !skill1 && isComplete)
         {
-            SetAnim(AnimationName[8], false);
+            SetAnim(AnimationName[7], false);
             isComplete = false;
         }
     }
@@ -188,11 +188,11 @@ public class PlayerZedController : MonoBehaviour
     {
         if (e.ToString() == "attack")
         {
-            if (state.ToString() == AnimationName[7] || state.ToString() == AnimationName[8])
+            if (state.ToString() == AnimationName[6] || state.ToString() == AnimationName[7])
             {
                 HitEnemy(distanceFollowStick + 0.4f, true, 2);
             }
-            else if (state.ToString() == AnimationName[9])
+            else if (state.ToString() == AnimationName[8])
             {
                 HitEnemy(distanceFollowStick + 0.4f, true, 0);
             }

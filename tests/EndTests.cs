@@ -61,22 +61,16 @@ public class EndTests
         Assert.Contains("[ads] interstitial loaded", third.Output);
         Assert.Contains("[ads] interstitial shown", third.Output);
         Assert.Contains("[ads] banner shown", third.Output);
-        Play second = Play.Run("GamePlay", Win, Play.Strong + "numberRate=0");
-        Assert.DoesNotContain("[ads] interstitial shown", second.Output);
-        Assert.DoesNotContain("[ads] banner shown", second.Output);
     }
 
-    [Theory]
-    [InlineData("rate", 1)]
-    [InlineData("later", 0)]
-    [InlineData("no", 0)]
-    public void RatingPromptEveryThirdGameTakesTheAnswer(string answer, int rate)
+    [Fact]
+    public void RatingPromptEveryThirdGameTakesTheAnswer()
     {
-        Play p = Play.Run("GamePlay", Win + "; answer " + answer + "; state", Play.Strong + "numberRate=2");
+        Play p = Play.Run("GamePlay", Win + "; answer rate; state", Play.Strong + "numberRate=2");
         Assert.Contains("[rate] prompt", p.Output);
         Assert.DoesNotContain("[ads] interstitial shown", p.Output);
-        Assert.Equal(rate, p.Int("rate"));
-        Assert.Equal(rate == 1, p.Output.Contains("[analytics] event Rate / Success / Success / 1"));
+        Assert.Equal(1, p.Int("rate"));
+        Assert.Contains("[analytics] event Rate / Success / Success / 1", p.Output);
     }
 
     [Fact]

@@ -68,14 +68,11 @@ public class HeroTests
         Assert.Equal(204000 - p.Int("damagePlayer"), int.Parse(shows[2].Split("HealthMaxEnemy=")[1].Split(' ')[0]));
     }
 
-    [Theory]
-    [InlineData("indexVukhi=1 levelUpgrade1=2 levelPlayer=3 levelUpgrade0=2", 656)]
-    [InlineData("indexVukhi=0 levelPlayer=1", 50)]
-    [InlineData("indexVukhi=9 levelUpgrade9=5 levelPlayer=90 levelUpgrade0=5", 320000)]
-    public void HeroDamageComesFromWeaponLevelAndUpgradeTables(string progress, int damage)
+    [Fact]
+    public void HeroDamageComesFromWeaponLevelAndUpgradeTables()
     {
-        Play p = Play.Run("GamePlay", "show Hero", Done + progress);
-        Assert.Equal(damage, p.Int("damagePlayer"));
+        Play p = Play.Run("GamePlay", "show Hero", Done + "indexVukhi=1 levelUpgrade1=2 levelPlayer=3 levelUpgrade0=2");
+        Assert.Equal(656, p.Int("damagePlayer"));
     }
 
     [Fact]

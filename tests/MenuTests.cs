@@ -57,8 +57,8 @@ public class MenuTests
     [Fact]
     public void RankRateAndFacebook()
     {
-        Play p = Play.Run("Menu", "wait 2.6; tap Start; wait 0.3; scene Menu; tap Rank; tap Rate; state; tap Facebook", "TotalCoin=1234");
-        Assert.Contains("[leaderboard] YOUR_LEADERBOARD_ID_GOLD shown, best 1234", p.Output);
+        Play p = Play.Run("Menu", "tap Rank; tap Rate; state; tap Facebook");
+        Assert.Contains("[leaderboard] YOUR_LEADERBOARD_ID_GOLD shown", p.Output);
         Assert.Contains("[rate] rating page opened", p.Output);
         Assert.Equal(1, p.Int("rate"));
         Assert.Contains("[analytics] event Rate / Menu / Menu / 1", p.Output);

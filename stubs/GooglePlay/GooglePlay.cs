@@ -1,7 +1,6 @@
 // Stand-in for the Google Play services plugin: no sign-in is rebuilt. The connection is a flag, and
-// leaderboards keep the best score submitted to each board on this machine.
+// the leaderboard calls are printed; nothing is kept.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public enum GPConnectionState { STATE_UNCONFIGURED, STATE_CONNECTED, STATE_DISCONNECTED }
@@ -45,14 +44,8 @@ public class GooglePlayConnection : SA_Singleton<GooglePlayConnection>
 
 public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 {
-    static readonly Dictionary<string, long> best = new Dictionary<string, long>();
-
-    public void SubmitScoreById(string leaderboardId, long score)
-    {
-        if (!best.ContainsKey(leaderboardId) || score > best[leaderboardId]) best[leaderboardId] = score;
+    public void SubmitScoreById(string leaderboardId, long score) =>
         Console.WriteLine("[leaderboard] " + leaderboardId + " score " + score + " submitted");
-    }
 
-    public void ShowLeaderBoardById(string leaderboardId) =>
-        Console.WriteLine("[leaderboard] " + leaderboardId + " shown, best " + (best.TryGetValue(leaderboardId, out long s) ? s.ToString() : "none"));
+    public void ShowLeaderBoardById(string leaderboardId) => Console.WriteLine("[leaderboard] " + leaderboardId + " shown");
 }

@@ -30,9 +30,6 @@ namespace Spine
         public event CompleteDelegate Complete;
         public event EventDelegate Event;
 
-        /// <summary>Played when the rig's data has no such animation.</summary>
-        public const float DefaultDuration = 0.5f;
-
         readonly SkeletonDataAsset data;
         internal string current;
         bool loop;
@@ -55,8 +52,7 @@ namespace Spine
 
         internal void Update(float delta)
         {
-            if (current == null || done || delta <= 0) return;
-            float duration = data != null && data.durations.TryGetValue(current, out float d) ? d : DefaultDuration;
+            if (current == null || done || delta <= 0 || data == null || !data.durations.TryGetValue(current, out float duration)) return;
             int v = version;
             float from = time;
             time += delta;
@@ -166,7 +162,6 @@ namespace Spine.Unity
 
         public float gravityScale
         {
-            get => RootRigidbody != null ? RootRigidbody.gravityScale : 1;
             set
             {
                 if (RootRigidbody != null) RootRigidbody.gravityScale = value;

@@ -27,8 +27,6 @@ namespace UnityEngine
         static int frame;
         internal static string pendingScene;
 
-        public static string sceneName { get; private set; }
-
         public static void RegisterScene(string name, Action build) => scenes[name] = build;
 
         /// <summary>Every live object of the scene, active or not, oldest first.</summary>
@@ -122,7 +120,6 @@ namespace UnityEngine
             foreach (GameObject go in objects.ToArray())
                 if (!go.destroyed && go.transform.parent == null && !go.keep) DestroyTree(go);
             Console.WriteLine("[scene] loaded " + name);
-            sceneName = name;
             Time.levelStart = Time.time;
             building = true;
             build();
@@ -400,8 +397,6 @@ namespace UnityEngine
                 return values;
             }
         }
-
-        public static bool HasKey(string key) => Values.ContainsKey(key);
 
         public static int GetInt(string key, int defaultValue = 0) =>
             Values.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue;

@@ -28,9 +28,9 @@ namespace UnityEngine
 
     public class LineRenderer : Component
     {
-        public Vector3[] positions = new Vector3[2];
-
-        public void SetPosition(int index, Vector3 position) => positions[index] = position;
+        public void SetPosition(int index, Vector3 position)
+        {
+        }
     }
 
     public class Sprite : Object

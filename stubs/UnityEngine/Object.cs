@@ -156,8 +156,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
 
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
-
         /// <summary>Searches this object and its active children, depth first.</summary>
         public T GetComponentInChildren<T>() where T : class
         {
@@ -171,8 +169,6 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
     }
 
     public class Behaviour : Component

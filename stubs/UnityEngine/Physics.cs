@@ -20,11 +20,10 @@ namespace UnityEngine
     {
         public bool isTrigger;
         public Vector2 size = new Vector2(1, 1);
-        public Vector2 offset;
         internal int id = ++Physics2D.lastId;
 
-        internal Vector2 Min => (Vector2)transform.position + offset - size / 2;
-        internal Vector2 Max => (Vector2)transform.position + offset + size / 2;
+        internal Vector2 Min => (Vector2)transform.position - size / 2;
+        internal Vector2 Max => (Vector2)transform.position + size / 2;
     }
 
     /// <summary>The 3D collider, here only the flag that lets a button take touches.</summary>
@@ -91,7 +90,7 @@ namespace UnityEngine
                     if (!Overlap(solid, g)) continue;
                     Vector3 p = body.transform.position;
                     float sideways = Math.Min(solid.Max.x - g.Min.x, g.Max.x - solid.Min.x);
-                    bool landing = before.y + solid.offset.y - solid.size.y / 2 >= g.Max.y - 0.05f || g.Max.y - solid.Min.y < sideways;
+                    bool landing = before.y - solid.size.y / 2 >= g.Max.y - 0.05f || g.Max.y - solid.Min.y < sideways;
                     if (landing)
                     {
                         p.y += g.Max.y - solid.Min.y;
