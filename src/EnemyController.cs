@@ -265,10 +265,11 @@ public class EnemyController : MonoBehaviour
             }
             GameManager.GetInstance().AllEnemy.Remove(gameObject);
         }
-         // _target stays null while no player is within 25 units, and the movement branches below
-         // then read _target.transform without a check.
+         // _target stays null while no player is within 25 units, and the enemy then waits where
+         // it is, as the movement branches below read _target.transform.
          if (_target == null) FindPlayer();
          else distance = Mathf.Abs(transform.position.x - _target.transform.position.x);
+         if (_target == null) return;
 
         if (typeOfEnemy < 15)
         {
@@ -509,9 +510,9 @@ public class EnemyController : MonoBehaviour
                 bcLaze.transform.position = ray.point;
 
                 Destroy(bcLaze, 1.2f);
-                // This does 70 damage on every frame the beam touches the player while isLaze is
-                // set, so the total depends on frame rate.
-                _target.GetComponent<PlayerController>().Hit_Enemy(70);
+                // While isLaze is set, the beam burns the player by 3500 a second of contact (70
+                // for each 0.02 s), whatever the frame rate.
+                _target.GetComponent<PlayerController>().Hit_Enemy((int)(3500 * Time.deltaTime));
 
                 if (lazeBoss3 != null)
                 {
@@ -636,11 +637,11 @@ public class EnemyController : MonoBehaviour
         }
         // After len clears isMet, the "up" animation plays. Its "up" event sets AttackOfBoss4 to
         // -1, which sends the boss back to walking until normal resets the counter to 0.
-        if (AttackOfBoss4 > 6 && !isMet)
+        if (AttackOfBoss4 > 6 && !isMet && GetComponent<SkeletonAnimation>().AnimationName != AnimationName[typeOfEnemy][7])
         {
             GetComponent<SkeletonAnimation>().state.SetAnimation(0, AnimationName[typeOfEnemy][7], false);
         }
-        if (AttackOfBoss4 < 0)
+        if (AttackOfBoss4 < 0 && GetComponent<SkeletonAnimation>().AnimationName != AnimationName[typeOfEnemy][0])
         {
             GetComponent<SkeletonAnimation>().state.SetAnimation(0, AnimationName[typeOfEnemy][0], true);
         }

@@ -43,8 +43,9 @@ public class GoldController : MonoBehaviour {
     void CoinFly()
     {
         TotalGold = GameObject.FindGameObjectWithTag("TotalGold");
-        // Runs every frame while isMagnet is true, so a new tween toward the purse is started each
-        // frame; it needs an object tagged "TotalGold" in the scene.
+        // Update calls this once per pickup: clearing isMagnet keeps it to a single tween toward
+        // the purse. It needs an object tagged "TotalGold" in the scene.
+        isMagnet = false;
         transform.DOMove(TotalGold.transform.position, Random.Range(0.3f, 0.7f)).OnComplete(CoinMoveFinish);
     }
 

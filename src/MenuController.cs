@@ -98,14 +98,9 @@ public class MenuController : MonoBehaviour
 
         #region Google_Services
         //Kiểm tra trạng thái Gg Play GAme
-        if (GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED)
+        if (GooglePlayConnection.State != GPConnectionState.STATE_CONNECTED)
         {
-            // Toggles the Google Play connection: connected on entry disconnects, otherwise it
-            // connects.
-            SA_Singleton<GooglePlayConnection>.Instance.Disconnect();
-        }
-        else
-        {
+            // Connects to Google Play; a player already signed in keeps the connection.
             SA_Singleton<GooglePlayConnection>.Instance.Connect();
         }
 

@@ -93,8 +93,8 @@ public class PlayerController : MonoBehaviour
     {
         new[]
         {
-            "none_dung im", "none_die", "none_walk", "none_attack_1", "none_attack_2", "none_attack_3", "none_attack_4",
-            "none_skill_1", "none_skill_2", "none_attack_5", "none_hit", "Slide"
+            "none_dung im", "none_hit", "none_walk", "none_attack_1", "none_attack_2", "none_attack_3", "none_attack_4",
+            "none_skill_1", "none_skill_2", "none_attack_5", "none_die", "Slide"
         },
         new[]
         {

@@ -44,7 +44,7 @@ public class EndTests
             "Tutorial=4 stage=30 numberRate=3");
         Assert.Contains("[analytics] event Lose / Lose / Lose / 1", p.Output);
         Assert.Contains("PlayerisDeath=True", p.Output);
-        Assert.Contains("animation=none_hit", p.Output);
+        Assert.Contains("animation=none_die", p.Output);
         Assert.Contains("LoseWindow: active=True", p.Output);
         Assert.Contains("text=\"0\"", p.After("show lose-kills"));
         Assert.Contains("[ads] interstitial shown", p.Output);

@@ -63,6 +63,13 @@ public class BossTests
 
     const string Dao = "Tutorial=4 indexVukhi=3 levelUpgrade3=5 levelUpgrade0=5 levelPlayer=89 ";
 
+    /// <summary>How much of the health bar went between the first and the last show of it.</summary>
+    static double Burnt(Play p)
+    {
+        string[] clips = p.Output.Split("clip=(");
+        return double.Parse(clips[1].Split(',')[0]) - double.Parse(clips[^1].Split(',')[0]);
+    }
+
     [Fact]
     public void LaserBossBurnsFromAfarAndThrowsBombsNearer()
     {
@@ -76,6 +83,11 @@ public class BossTests
         Assert.True(after < before);
         Assert.Contains("LaserHit(Clone): active=True", shows[4]);
         Assert.True(p.Int("AllBoom") > 0);
+
+        // The burn follows game time: at x1.3, 8 s burn as much as 10.4 s at x1.
+        Play normal = Play.Run("GamePlay", ClearFirstWave + "; show health-bar; wait 10.4; show health-bar", Dao + "stage=30");
+        Play fast = Play.Run("GamePlay", ClearFirstWave + "; tap speed; show health-bar; wait 8; show health-bar", Dao + "stage=30");
+        Assert.InRange(Burnt(fast), Burnt(normal) - 0.01, Burnt(normal) + 0.01);
     }
 
     [Fact]

@@ -116,6 +116,9 @@ public class HeroTests
         Assert.Contains("no object Coin(Clone)", coin.After("wait 1"));
         Assert.Equal(20, coin.Int("TotalCoin"));
         Assert.Equal(20, coin.Int("TotalgoldStage"));
+        Play once = Play.Run("GamePlay", "wait 7; " + Play.Repeat(Play.StrikeBothSides, 2) + "; press right; wait 0.6; release right; wait 1; state",
+            Play.Strong + "Dog=1", 80);
+        Assert.Equal(20, once.Int("TotalCoin"));
     }
 
     [Fact]

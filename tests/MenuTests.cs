@@ -4,7 +4,8 @@ public class MenuTests
     [Fact]
     public void MenuOpenShowsSavedSettingsAndStartsServices()
     {
-        Play p = Play.Run("Menu", "show SoundOn; show SoundOff; show MusicOff; show Audio; show Start; wait 2.4; show Start; wait 0.2; show Start; show Logo",
+        Play p = Play.Run("Menu", "show SoundOn; show SoundOff; show MusicOff; show Audio; show Start; wait 2.4; show Start; wait 0.2; show Start; show Logo; "
+            + "scene map; scene Menu",
             "key_sound=0 key_music=0");
         Assert.Contains("SoundOn: active=False", p.Output);
         Assert.Contains("SoundOff: active=True", p.Output);
@@ -13,6 +14,7 @@ public class MenuTests
         Assert.Contains("[analytics] session started", p.Output);
         Assert.Contains("[analytics] screen Menu", p.Output);
         Assert.Contains("[google play] connected", p.Output);
+        Assert.DoesNotContain("[google play]", p.After("scene Menu"));
         Assert.Contains("[facebook] initialised", p.Output);
         Assert.Contains("collider=off", p.After("wait 2.4"));
         Assert.Contains("collider=on", p.After("wait 0.2"));

@@ -3,7 +3,7 @@
 using System;
 using UnityEngine;
 
-public enum GPConnectionState { STATE_UNCONFIGURED, STATE_CONNECTED, STATE_DISCONNECTED }
+public enum GPConnectionState { STATE_UNCONFIGURED, STATE_CONNECTED }
 
 public class SA_Singleton<T> : MonoBehaviour where T : MonoBehaviour, new()
 {
@@ -33,12 +33,6 @@ public class GooglePlayConnection : SA_Singleton<GooglePlayConnection>
     {
         State = GPConnectionState.STATE_CONNECTED;
         Console.WriteLine("[google play] connected");
-    }
-
-    public void Disconnect()
-    {
-        State = GPConnectionState.STATE_DISCONNECTED;
-        Console.WriteLine("[google play] disconnected");
     }
 }
 
