@@ -144,7 +144,7 @@ public class GamePlayController : MonoBehaviour {
 			// Restores the bar to the progress already earned at this level. The bar starts from
 			// its scene clip x and advances by ExpEnemyDie / requirement. Index levelPlayer-1
 			// assumes levelPlayer is at least 1.
-			ExpOfPlayer.ClipRect = new Rect(ExpOfPlayer.ClipRect.x+(float)GameManager.GetInstance ().ExpEnemyDie/(float)GameManager.GetInstance ().ExpMaxlevelPlayer[GameManager.GetInstance ().levelPlayer-1],0,1,1);
+			ExpOfPlayer.ClipRect = new Rect(ExpOfPlayer.ClipRect.x+(float)GameManager.GetInstance ().ExpEnemyDie/GameManager.GetInstance ().ExpMaxlevelPlayer[GameManager.GetInstance ().levelPlayer-1],0,1,1);
 		}
 		localStage = GameManager.GetInstance().stage;
 
@@ -462,7 +462,7 @@ public class GamePlayController : MonoBehaviour {
 
 	void SinhConEndless(){
 		countTurnEndless++;
-		GameObject enemy = (GameObject)Instantiate (EnemysEndless [Random.Range(0,EnemysEndless.Length)], new Vector3(Random.Range(-5,19),-1.8f,0),Quaternion.identity); // sinh ra ngay gio phut giay
+		GameObject enemy = Instantiate (EnemysEndless [Random.Range(0,EnemysEndless.Length)], new Vector3(Random.Range(-5,19),-1.8f,0),Quaternion.identity); // sinh ra ngay gio phut giay
 		enemy.gameObject.GetComponent<EnemyController> ().EnemyKilled+= new System.EventHandler(OnDeath);
 		// tangMau is the multiplier set by the previous call's tier check. A wave therefore uses
 		// the tier reached before it spawned.
@@ -485,7 +485,7 @@ public class GamePlayController : MonoBehaviour {
 		// multiplier for later waves.
 		if (GameManager.GetInstance ().numberKill >= 10 && GameManager.GetInstance ().numberKill < 40) {
 			if (countBossEndless == 0) {
-				GameObject enemy1 = (GameObject)Instantiate (BossEndless [0], new Vector3 (Random.Range(-5,19), -2, 0), Quaternion.identity);
+				GameObject enemy1 = Instantiate (BossEndless [0], new Vector3 (Random.Range(-5,19), -2, 0), Quaternion.identity);
 				GameManager.GetInstance().AllEnemy.Add(enemy1);
 				enemy1.gameObject.GetComponent<EnemyController> ().HealthMaxEnemy *= 1.5f;
 
@@ -496,7 +496,7 @@ public class GamePlayController : MonoBehaviour {
 
 		}else if (GameManager.GetInstance ().numberKill >= 40 && GameManager.GetInstance ().numberKill < 80) {
 			if (countBossEndless == 1) {
-				GameObject enemy2 = (GameObject)Instantiate (BossEndless [1], new Vector3 (Random.Range(-5,19), -2,0), Quaternion.identity);
+				GameObject enemy2 = Instantiate (BossEndless [1], new Vector3 (Random.Range(-5,19), -2,0), Quaternion.identity);
 				GameManager.GetInstance().AllEnemy.Add(enemy2);
 				enemy2.gameObject.GetComponent<EnemyController> ().HealthMaxEnemy *= 1.5f;
 
@@ -506,7 +506,7 @@ public class GamePlayController : MonoBehaviour {
 			tangMau = 2.5f;
 		} else if (GameManager.GetInstance ().numberKill >= 80 && GameManager.GetInstance ().numberKill < 150) {
 			if (countBossEndless == 2) {
-				GameObject enemy3 = (GameObject)Instantiate (BossEndless [2], new Vector3 (18, -2, 0), Quaternion.identity);
+				GameObject enemy3 = Instantiate (BossEndless [2], new Vector3 (18, -2, 0), Quaternion.identity);
 				GameManager.GetInstance().AllEnemy.Add(enemy3);
 				enemy3.gameObject.GetComponent<EnemyController> ().HealthMaxEnemy *= 1.5f;
 
@@ -516,7 +516,7 @@ public class GamePlayController : MonoBehaviour {
 			tangMau = 4f;
 		}else if (GameManager.GetInstance ().numberKill >= 150 && GameManager.GetInstance ().numberKill < 400) {
 			if (countBossEndless == 3) {
-				GameObject enemy4 = (GameObject)Instantiate (BossEndless [3], new Vector3 (Random.Range(-5,19), -2,0), Quaternion.identity);
+				GameObject enemy4 = Instantiate (BossEndless [3], new Vector3 (Random.Range(-5,19), -2,0), Quaternion.identity);
 				GameManager.GetInstance().AllEnemy.Add(enemy4);
 				enemy4.gameObject.GetComponent<EnemyController> ().HealthMaxEnemy *= 2f;
 
@@ -526,7 +526,7 @@ public class GamePlayController : MonoBehaviour {
 			tangMau = 6f;
 		} else if (GameManager.GetInstance ().numberKill >= 400 && GameManager.GetInstance ().numberKill < 700) {
 			if (countBossEndless == 4) {
-				GameObject enemy5 = (GameObject)Instantiate (BossEndless [4], new Vector3 (Random.Range(-5,19), 0,0), Quaternion.identity);
+				GameObject enemy5 = Instantiate (BossEndless [4], new Vector3 (Random.Range(-5,19), 0,0), Quaternion.identity);
 				GameManager.GetInstance().AllEnemy.Add(enemy5);
 				enemy5.gameObject.GetComponent<EnemyController> ().HealthMaxEnemy *= 2f;
 
@@ -536,7 +536,7 @@ public class GamePlayController : MonoBehaviour {
 			tangMau = 10f;
 		} else if (GameManager.GetInstance ().numberKill >= 700) {
 			if (countBossEndless == 5) {
-				GameObject enemy6 = (GameObject)Instantiate (BossEndless [5], new Vector3 (Random.Range(-5,19), -2,0), Quaternion.identity);				
+				GameObject enemy6 = Instantiate (BossEndless [5], new Vector3 (Random.Range(-5,19), -2,0), Quaternion.identity);				
 				GameManager.GetInstance().AllEnemy.Add(enemy6);
 				enemy6.gameObject.GetComponent<EnemyController> ().HealthMaxEnemy *= 2f;
 
@@ -565,7 +565,7 @@ public class GamePlayController : MonoBehaviour {
 	}
 	void SinhconBoss1(){
 		countTurnEndless++;
-		GameObject enemy = (GameObject)Instantiate (EnemysEndless [Random.Range(0,EnemysEndless.Length)], new Vector3(Random.Range(-5,19),-1.8f,0),Quaternion.identity); // sinh ra ngay gio phut giay
+		GameObject enemy = Instantiate (EnemysEndless [Random.Range(0,EnemysEndless.Length)], new Vector3(Random.Range(-5,19),-1.8f,0),Quaternion.identity); // sinh ra ngay gio phut giay
 		enemy.gameObject.GetComponent<EnemyController> ().EnemyKilled+= new System.EventHandler(OnDeath);
 
 		GameManager.GetInstance().AllEnemy.Add(enemy);
@@ -589,7 +589,7 @@ public class GamePlayController : MonoBehaviour {
 			// The bar's clip x moves right by this kill's share of the level's requirement. For
 			// example, 15 exp against a requirement of 300 adds 0.05. Zero to full spans x from -1
 			// to 0.
-			ExpOfPlayer.ClipRect = new Rect(ExpOfPlayer.ClipRect.x+(float)increaseExp/(float)GameManager.GetInstance().ExpMaxlevelPlayer[GameManager.GetInstance().levelPlayer-1],0,1,1);
+			ExpOfPlayer.ClipRect = new Rect(ExpOfPlayer.ClipRect.x+(float)increaseExp/GameManager.GetInstance().ExpMaxlevelPlayer[GameManager.GetInstance().levelPlayer-1],0,1,1);
 
 			// A level-up also triggers the player's countDownBlood.
 			if (GameManager.GetInstance().ExpEnemyDie >= GameManager.GetInstance().ExpMaxlevelPlayer[GameManager.GetInstance().levelPlayer-1])

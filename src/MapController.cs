@@ -100,7 +100,7 @@ public class MapController : MonoBehaviour {
              GameObject.Find("btn-go-shop").GetComponent<Collider>().enabled = false;
              GameObject.Find("btn-return-menu").GetComponent<Collider>().enabled = false;
 
-            handTutorialInstance = (GameObject)Instantiate(HandTutorial, new Vector3(2.5f, 3.5f, 0), Quaternion.Euler(0, 0, 130));
+            handTutorialInstance = Instantiate(HandTutorial, new Vector3(2.5f, 3.5f, 0), Quaternion.Euler(0, 0, 130));
             // Step 0 forces a specific weapon index for the first guided stage.
             GameManager.GetInstance().indexVukhi = 4;
         }
@@ -112,7 +112,7 @@ public class MapController : MonoBehaviour {
             GameObject.Find("btn-select-map-1").GetComponent<Collider>().enabled = false;
             GameObject.Find("btn-return-menu").GetComponent<Collider>().enabled = false;
 
-            handTutorialInstance = (GameObject)Instantiate(HandTutorial, new Vector3(5, -1, 0), Quaternion.Euler(0, 0, 130));
+            handTutorialInstance = Instantiate(HandTutorial, new Vector3(5, -1, 0), Quaternion.Euler(0, 0, 130));
             // Step 1 sends the player to the shop with a weapon upgrade level set to -1.
             GameManager.GetInstance().levelUpgrade[4] = -1;
         }
@@ -121,7 +121,7 @@ public class MapController : MonoBehaviour {
             GameObject.Find("btn-select-map-1").GetComponent<Collider>().enabled = true;
             GameObject.Find("btn-go-shop").GetComponent<Collider>().enabled = false;
             GameObject.Find("btn-return-menu").GetComponent<Collider>().enabled = false;
-            handTutorialInstance = (GameObject)Instantiate(HandTutorial, new Vector3(2.5f, 3.5f, 0), Quaternion.Euler(0, 0, 130));
+            handTutorialInstance = Instantiate(HandTutorial, new Vector3(2.5f, 3.5f, 0), Quaternion.Euler(0, 0, 130));
         }
         // Step 3 only guides to the shop once the player can afford 9000 coins.
         if (GameManager.GetInstance().Tutorial == 3 && GameManager.GetInstance().TotalCoin >= 9000)
@@ -129,7 +129,7 @@ public class MapController : MonoBehaviour {
             GameObject.Find("btn-go-shop").GetComponent<Collider>().enabled = true;
             GameObject.Find("btn-select-map-1").GetComponent<Collider>().enabled = false;
             GameObject.Find("btn-return-menu").GetComponent<Collider>().enabled = false;
-            handTutorialInstance = (GameObject)Instantiate(HandTutorial, new Vector3(5, -1, 0), Quaternion.Euler(0, 0, 130));
+            handTutorialInstance = Instantiate(HandTutorial, new Vector3(5, -1, 0), Quaternion.Euler(0, 0, 130));
         }
         
 	}
@@ -171,11 +171,11 @@ public class MapController : MonoBehaviour {
     }
     void HandHand()
     {
-        handTutorialInstance = (GameObject)Instantiate(HandTutorial, new Vector3(-2.65f, 2.05f, 0), Quaternion.Euler(0, 0, 130));
+        handTutorialInstance = Instantiate(HandTutorial, new Vector3(-2.65f, 2.05f, 0), Quaternion.Euler(0, 0, 130));
     }
     void HandHand1()
     {
-        handTutorialInstance = (GameObject)Instantiate(HandTutorial, new Vector3(-1.26f , 2.05f, 0), Quaternion.Euler(0, 0, 130));
+        handTutorialInstance = Instantiate(HandTutorial, new Vector3(-1.26f , 2.05f, 0), Quaternion.Euler(0, 0, 130));
     }
     public void onClickShop()
     {

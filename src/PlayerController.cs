@@ -1026,14 +1026,14 @@ public class PlayerController : MonoBehaviour
         {
             if (isright)
             {
-                GameObject effskill1 = (GameObject)Instantiate(Effskill1Cloud, transform.position + new Vector3(1.2f, 0.65f, 0f),
+                GameObject effskill1 = Instantiate(Effskill1Cloud, transform.position + new Vector3(1.2f, 0.65f, 0f),
                     Quaternion.identity);
                 effskill1.GetComponent<Rigidbody2D>().AddForce(Vector2.right*300);
                 effskill1.transform.localScale = new Vector3(-1f, 1f, 1f);
             }
             else
             {
-                GameObject effskill1 = (GameObject)Instantiate(Effskill1Cloud, transform.position + new Vector3(-1.2f, 0.65f, 0f),
+                GameObject effskill1 = Instantiate(Effskill1Cloud, transform.position + new Vector3(-1.2f, 0.65f, 0f),
                     Quaternion.identity);
                 effskill1.GetComponent<Rigidbody2D>().AddForce(-Vector2.right*300);
                 effskill1.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -1133,7 +1133,7 @@ public class PlayerController : MonoBehaviour
         {
             if (!istangdame)
             {
-                GameObject eff = (GameObject)Instantiate(tangAttack, transform.position + new Vector3(0, 1.8f, 0),
+                GameObject eff = Instantiate(tangAttack, transform.position + new Vector3(0, 1.8f, 0),
                     tangAttack.transform.rotation);
                 StartCoroutine(tangdamage());
                 Destroy(other.gameObject);
@@ -1148,7 +1148,7 @@ public class PlayerController : MonoBehaviour
         {
             if (!istangthu)
             {
-                GameObject eff = (GameObject)Instantiate(tangDefense, transform.position + new Vector3(0, 1.8f, 0),
+                GameObject eff = Instantiate(tangDefense, transform.position + new Vector3(0, 1.8f, 0),
                     tangAttack.transform.rotation);
                 StartCoroutine(tangthu());
                 Destroy(other.gameObject);
@@ -1167,7 +1167,7 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     public void countDownBlood()
     {
-        GameObject eff =(GameObject)Instantiate(EffOfLevelUp, transform.position + new Vector3(0, 0.3f, 0),
+        GameObject eff =Instantiate(EffOfLevelUp, transform.position + new Vector3(0, 0.3f, 0),
                     EffOfLevelUp.transform.rotation);
         Destroy(eff, 1f);
 
@@ -1663,13 +1663,13 @@ public class PlayerController : MonoBehaviour
         
         if (isright)
         {
-            GameObject eff2 = (GameObject)Instantiate(Effskill2Claw, transform.position + new Vector3(0.8f, 1f, 0),
+            GameObject eff2 = Instantiate(Effskill2Claw, transform.position + new Vector3(0.8f, 1f, 0),
                 Quaternion.Euler(0, 0, -30));
             eff2.GetComponent<Rigidbody2D>().AddForce(Vector2.right*300);
         }
         else
         {
-            GameObject eff2 = (GameObject)Instantiate(Effskill2Claw, transform.position + new Vector3(-0.8f, 1f, 0),
+            GameObject eff2 = Instantiate(Effskill2Claw, transform.position + new Vector3(-0.8f, 1f, 0),
                 Quaternion.Euler(0, 0, 30));
             eff2.GetComponent<Rigidbody2D>().AddForce(-Vector2.right*300);
             eff2.transform.localScale = new Vector3(-1f, 1f, 1f);
@@ -1881,14 +1881,14 @@ public class PlayerController : MonoBehaviour
        
         if (isright)
         {
-            GameObject eff1 = (GameObject)Instantiate(Effskill1Cloud, transform.position + new Vector3(0.2f, 0.5f, 0),
+            GameObject eff1 = Instantiate(Effskill1Cloud, transform.position + new Vector3(0.2f, 0.5f, 0),
                 Quaternion.identity);
             eff1.GetComponent<Rigidbody2D>().AddForce(Vector2.right*400);
             eff1.transform.localScale = new Vector3(-1.2f, 1.2f, 1f);
         }
         else
         {
-            GameObject eff1 = (GameObject)Instantiate(Effskill1Cloud, transform.position + new Vector3(-0.2f, 0.5f, 0),
+            GameObject eff1 = Instantiate(Effskill1Cloud, transform.position + new Vector3(-0.2f, 0.5f, 0),
                 Quaternion.identity);
             eff1.GetComponent<Rigidbody2D>().AddForce(-Vector2.right*400);
             eff1.transform.localScale = new Vector3(1.2f, 1.2f, 1f);
@@ -1915,7 +1915,7 @@ public class PlayerController : MonoBehaviour
         }
         if (isright)
         {
-            GameObject a = (GameObject)Instantiate(Bullet1Cross, attackOfCross.transform.position,
+            GameObject a = Instantiate(Bullet1Cross, attackOfCross.transform.position,
                 Quaternion.identity);
             a.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 400f);
             a.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -1923,7 +1923,7 @@ public class PlayerController : MonoBehaviour
         }
         else
         {
-            GameObject b = (GameObject)Instantiate(Bullet1Cross, attackOfCross.transform.position,
+            GameObject b = Instantiate(Bullet1Cross, attackOfCross.transform.position,
                 Quaternion.identity);
             b.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 400f);
             b.transform.localScale = new Vector3(-1f, 1f, 1f);
@@ -1945,7 +1945,7 @@ public class PlayerController : MonoBehaviour
         }
         if (isright)
         {
-            GameObject eff1 = (GameObject)Instantiate(Bullet2Cross, attackOfCross.transform.position,
+            GameObject eff1 = Instantiate(Bullet2Cross, attackOfCross.transform.position,
                 Quaternion.identity);
             eff1.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 400f);
             eff1.transform.localScale = new Vector3(-1f, 1f, 1f);
@@ -1953,7 +1953,7 @@ public class PlayerController : MonoBehaviour
         }
         else
         {
-            GameObject eff = (GameObject)Instantiate(Bullet2Cross, attackOfCross.transform.position,
+            GameObject eff = Instantiate(Bullet2Cross, attackOfCross.transform.position,
                 Quaternion.identity);
             eff.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 400f);
             eff.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -1966,14 +1966,14 @@ public class PlayerController : MonoBehaviour
        
         if (isright)
         {
-            GameObject eff1 = (GameObject)Instantiate(Effskill1Cross, attackOfCross.transform.position,
+            GameObject eff1 = Instantiate(Effskill1Cross, attackOfCross.transform.position,
                 Quaternion.identity);
             eff1.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 400f);
             eff1.transform.localScale = new Vector3(1f, 1f, 1f);
         }
         else
         {
-            GameObject eff = (GameObject)Instantiate(Effskill1Cross, attackOfCross.transform.position,
+            GameObject eff = Instantiate(Effskill1Cross, attackOfCross.transform.position,
                 Quaternion.identity);
             eff.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 400f);
             eff.transform.localScale = new Vector3(-1f, 1f, 1f);
@@ -1990,7 +1990,7 @@ public class PlayerController : MonoBehaviour
         if (isright)
         {
             GetComponent<Rigidbody2D>().velocity = -Vector2.right * 3f;
-            GameObject eff1 = (GameObject)Instantiate(Effskill2Cross, attackOfCross.transform.position, Quaternion.identity);
+            GameObject eff1 = Instantiate(Effskill2Cross, attackOfCross.transform.position, Quaternion.identity);
             if (countskillCross % 3 == 0)
             {
                 eff1.GetComponent<Rigidbody2D>().AddForce(new Vector2(0.7f, -1f) * 400f);
@@ -2007,7 +2007,7 @@ public class PlayerController : MonoBehaviour
         else
         {
             GetComponent<Rigidbody2D>().velocity = Vector2.right * 3f;
-            GameObject eff2 = (GameObject)Instantiate(Effskill22Cross, attackOfCross.transform.position,
+            GameObject eff2 = Instantiate(Effskill22Cross, attackOfCross.transform.position,
                 Quaternion.identity);
             if (countskillCross % 3 == 0)
             {
@@ -2169,7 +2169,7 @@ public class PlayerController : MonoBehaviour
     {
         if (isright)
         {
-            GameObject a = (GameObject)Instantiate(Effatk5Zed,
+            GameObject a = Instantiate(Effatk5Zed,
                 AttackZed.position, Quaternion.identity);
             a.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 500);
             a.GetComponent<SkeletonAnimation>().skeleton.FlipX = false;
@@ -2177,7 +2177,7 @@ public class PlayerController : MonoBehaviour
         }
         else
         {
-            GameObject a = (GameObject)Instantiate(Effatk5Zed,
+            GameObject a = Instantiate(Effatk5Zed,
                 AttackZed.position, Quaternion.identity);
             a.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 500);
             a.GetComponent<SkeletonAnimation>().skeleton.FlipX = true;
@@ -2188,14 +2188,14 @@ public class PlayerController : MonoBehaviour
     {
         if (isright)
         {
-            GameObject a = (GameObject)Instantiate(Effskill1Zed,
+            GameObject a = Instantiate(Effskill1Zed,
                 AttackZed.position, Quaternion.identity);
             a.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 500);
             a.GetComponent<SkeletonAnimation>().skeleton.FlipX = false;
         }
         else
         {
-            GameObject a = (GameObject)Instantiate(Effskill1Zed,
+            GameObject a = Instantiate(Effskill1Zed,
                 AttackZed.position, Quaternion.identity);
             a.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 500);
             a.GetComponent<SkeletonAnimation>().skeleton.FlipX = true;
@@ -2320,10 +2320,10 @@ public class PlayerController : MonoBehaviour
         for (int i = 1; i < 6; i++)
         {
             AudioController.Instance.SoundPlayerSkillCloud2();
-            GameObject eff1 = (GameObject)Instantiate(Effskill2Cloud, transform.position + new Vector3(1f*i, 2f, 0),
+            GameObject eff1 = Instantiate(Effskill2Cloud, transform.position + new Vector3(1f*i, 2f, 0),
                 Quaternion.identity);
             Destroy(eff1, 0.55f);
-            GameObject eff2 = (GameObject)Instantiate(Effskill2Cloud, transform.position + new Vector3(-1f*i, 2f, 0),
+            GameObject eff2 = Instantiate(Effskill2Cloud, transform.position + new Vector3(-1f*i, 2f, 0),
                 Quaternion.identity);
             Destroy(eff2, 0.55f);
             yield return new WaitForSeconds(0.4f);
@@ -2335,16 +2335,16 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     IEnumerator aaKatana()
     {
-        GameObject eff3 = (GameObject)Instantiate(Effskill2Katana, transform.position + new Vector3(0f, 3f, 0),
+        GameObject eff3 = Instantiate(Effskill2Katana, transform.position + new Vector3(0f, 3f, 0),
             Effskill2Katana.transform.rotation);
         Destroy(eff3, 0.55f);
         
         for (int i = 1; i < 8; i++)
         {
-            GameObject eff1 = (GameObject)Instantiate(Effskill2Katana, transform.position + new Vector3(1f*i, 4f, 0),
+            GameObject eff1 = Instantiate(Effskill2Katana, transform.position + new Vector3(1f*i, 4f, 0),
                 Effskill2Katana.transform.rotation);
             Destroy(eff1, 1f);
-            GameObject eff2 = (GameObject)Instantiate(Effskill2Katana, transform.position + new Vector3(-1f*i, 4f, 0),
+            GameObject eff2 = Instantiate(Effskill2Katana, transform.position + new Vector3(-1f*i, 4f, 0),
                 Effskill2Katana.transform.rotation);
             Destroy(eff2, 1f);
             yield return new WaitForSeconds(0.2f);
@@ -2359,7 +2359,7 @@ public class PlayerController : MonoBehaviour
         {
             for (int i = 1; i < 6; i++)
             {
-                GameObject eff1 = (GameObject)Instantiate(Effskill2Pike, transform.position + new Vector3(1f*i, 0, 0),
+                GameObject eff1 = Instantiate(Effskill2Pike, transform.position + new Vector3(1f*i, 0, 0),
                     Quaternion.identity);
                 eff1.GetComponent<SkeletonAnimation>().skeleton.FlipX = false;
                 Destroy(eff1, 0.4f);
@@ -2370,7 +2370,7 @@ public class PlayerController : MonoBehaviour
         {
             for (int i = 1; i < 6; i++)
             {
-                GameObject eff2 = (GameObject)Instantiate(Effskill2Pike, transform.position + new Vector3(-1f*i, 0, 0),
+                GameObject eff2 = Instantiate(Effskill2Pike, transform.position + new Vector3(-1f*i, 0, 0),
                     Quaternion.identity);
                 eff2.GetComponent<SkeletonAnimation>().skeleton.FlipX = true;
                 Destroy(eff2, 0.4f);
@@ -2404,7 +2404,7 @@ public class PlayerController : MonoBehaviour
         if (HealthMaxPlayer < healthLocal && GameManager.GetInstance().numberHealth>0)
         {
             GameManager.GetInstance().numberHealth--;
-            GameObject eff = (GameObject)Instantiate(EffOfBuffHealth, transform.position + new Vector3(0, 0.4f, 0),
+            GameObject eff = Instantiate(EffOfBuffHealth, transform.position + new Vector3(0, 0.4f, 0),
                 EffOfBuffHealth.transform.rotation);
             Destroy(eff, 1.5f);
             HealthMaxPlayer = HealthMaxPlayer + 4000f;
@@ -2430,7 +2430,7 @@ public class PlayerController : MonoBehaviour
         if (HealthMaxPlayer < healthLocal && GameManager.GetInstance().numberBigHealth > 0)
         {
             GameManager.GetInstance().numberBigHealth--;
-            GameObject eff = (GameObject)Instantiate(EffOfBuffHealth, transform.position + new Vector3(0, 0.4f, 0),
+            GameObject eff = Instantiate(EffOfBuffHealth, transform.position + new Vector3(0, 0.4f, 0),
                 EffOfBuffHealth.transform.rotation);
             Destroy(eff, 1.5f);
             HealthMaxPlayer = HealthMaxPlayer + 20000f;
