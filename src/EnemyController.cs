@@ -964,15 +964,15 @@ public class EnemyController : MonoBehaviour
             }
             else
             {
-                GameObject a = Instantiate(Bow, transform.Find("attack").transform.position, Quaternion.identity);
+                GameObject arrow = Instantiate(Bow, transform.Find("attack").transform.position, Quaternion.identity);
                 if (transform.position.x < _target.transform.position.x)
                 {
-                    a.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 400);
+                    arrow.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 400);
                 }
                 else
                 {
-                    a.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 400);
-                    a.transform.localScale = new Vector3(-1, 1, 1);
+                    arrow.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 400);
+                    arrow.transform.localScale = new Vector3(-1, 1, 1);
                 }
             }
         }
@@ -1056,7 +1056,7 @@ public class EnemyController : MonoBehaviour
         isLaze = false;
         isEff = false;
     }
-    public void Hit_Player(int damage, bool a, int wayDeath)
+    public void Hit_Player(int damage, bool knock, int wayDeath)
     {
         // Player damage is scaled globally before any other check. Boss 4 takes no damage outside
         // its sunk state.
@@ -1199,17 +1199,17 @@ public class EnemyController : MonoBehaviour
             }
         }
 
-        // The hit reaction depends on a. True knocks the enemy into a fall. False only plays the
+        // The hit reaction depends on knock. True knocks the enemy into a fall. False only plays the
         // hit flinch and blocks movement until it completes.
         if (typeOfEnemy < 19)
         {
             AudioController.Instance.SoundBlood();
-            if (a)
+            if (knock)
             {
                 ishurt = true;
                 isNotSkill = false;
             }
-            if (!a)
+            if (!knock)
             {
                 isNotSkill = true;
                 ishurt = false;
@@ -1233,8 +1233,8 @@ public class EnemyController : MonoBehaviour
     IEnumerator InstanceGold()
     {
         // The upper bound is exclusive, so 1 or 2 coins drop.
-        int V = Random.Range(1, 3);
-        for (int i = 0; i < V; i++)
+        int numberCoin = Random.Range(1, 3);
+        for (int i = 0; i < numberCoin; i++)
         {
             Instantiate(Item[0], transform.position + new Vector3(0, 0.5f, 0), Quaternion.identity);
             yield return new WaitForSeconds(0.2f);

@@ -35,7 +35,7 @@ public class PlayerController : MonoBehaviour
     /// Combo step. Each "chuyen" animation event adds one to it, and AnimationComplete resets it to
     /// 0. Update maps 0 to 4 onto the attack animations at indices 3, 4, 5, 6 and 9.
     /// </summary>
-    private int a;
+    private int countCombo;
     public bool PlayerisDeath;
     private GameObject _target;
     private GameObject _target1;
@@ -486,27 +486,27 @@ public class PlayerController : MonoBehaviour
         // pressed again during the window.
         if (attack && skill1 == false && skill2 == false && !isSlide && !isBanra)
         {
-            if (a == 0 && !chuyen)
+            if (countCombo == 0 && !chuyen)
             {
                 SetAnim(AnimationName[GameManager.GetInstance().indexVukhi][3], false);
                 isComplete = true;
             }
-            else if (a == 1 && chuyen == true && isComplete == false)
+            else if (countCombo == 1 && chuyen == true && isComplete == false)
             {
                 SetAnim(AnimationName[GameManager.GetInstance().indexVukhi][4], false);
                 isComplete = true;
             }
-            else if (a == 2 && chuyen == true && isComplete == false)
+            else if (countCombo == 2 && chuyen == true && isComplete == false)
             {
                 SetAnim(AnimationName[GameManager.GetInstance().indexVukhi][5], false);
                 isComplete = true;
             }
-            else if (a == 3 && chuyen == true && isComplete == false)
+            else if (countCombo == 3 && chuyen == true && isComplete == false)
             {
                 SetAnim(AnimationName[GameManager.GetInstance().indexVukhi][6], false);
                 isComplete = true;
             }
-            else if (a == 4 && chuyen == true && isComplete == false)
+            else if (countCombo == 4 && chuyen == true && isComplete == false)
             {
                 SetAnim(AnimationName[GameManager.GetInstance().indexVukhi][9], false);
                 isComplete = true;
@@ -690,13 +690,13 @@ public class PlayerController : MonoBehaviour
             PlayerPhanThan.GetComponent<PlayerZedController>().Playergoleft();
             PlayerPhanThan.GetComponent<PlayerZedController>().isright = false;
         }
-        // Tutorial steps 0 and 1 advance through abc after 0.5 s, not at once. This gives the hand
-        // swap time to show before number_tutorial changes.
+        // Tutorial steps 0 and 1 advance through nextTutorialStep after 0.5 s, not at once. This
+        // gives the hand swap time to show before number_tutorial changes.
         if (GameManager.GetInstance().Tutorial == 0 && GameManager.GetInstance().number_tutorial == 0)
         {
             HandTutorial[0].SetActive(false);
             HandTutorial[1].SetActive(true);
-            Invoke("abc", 0.5f);
+            Invoke("nextTutorialStep", 0.5f);
         }
     }
 
@@ -716,7 +716,7 @@ public class PlayerController : MonoBehaviour
         {
             HandTutorial[1].SetActive(false);
             HandTutorial[2].SetActive(true);
-            Invoke("abc", 0.5f);
+            Invoke("nextTutorialStep", 0.5f);
             GameObject.Find("Attack").GetComponent<Collider>().enabled = true;
         }
     }
@@ -773,7 +773,7 @@ public class PlayerController : MonoBehaviour
         ishurt = false;
         chuyen = false;
         isGhost = false;
-        a = 0;
+        countCombo = 0;
         atkSkAxe = 0;
         checkSound = false;
     }
@@ -1074,7 +1074,7 @@ public class PlayerController : MonoBehaviour
         {
             // Advances the combo to the next attack animation. It also re-arms the weapon sound
             // for that hit.
-            a++;
+            countCombo++;
             chuyen = true;
             checkSound = false;
         }
@@ -1915,19 +1915,19 @@ public class PlayerController : MonoBehaviour
         }
         if (isright)
         {
-            GameObject a = Instantiate(Bullet1Cross, attackOfCross.transform.position,
+            GameObject bullet = Instantiate(Bullet1Cross, attackOfCross.transform.position,
                 Quaternion.identity);
-            a.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 400f);
-            a.transform.localScale = new Vector3(1f, 1f, 1f);
-            Destroy(a, 1f);
+            bullet.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 400f);
+            bullet.transform.localScale = new Vector3(1f, 1f, 1f);
+            Destroy(bullet, 1f);
         }
         else
         {
-            GameObject b = Instantiate(Bullet1Cross, attackOfCross.transform.position,
+            GameObject bullet = Instantiate(Bullet1Cross, attackOfCross.transform.position,
                 Quaternion.identity);
-            b.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 400f);
-            b.transform.localScale = new Vector3(-1f, 1f, 1f);
-            Destroy(b, 1f);
+            bullet.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 400f);
+            bullet.transform.localScale = new Vector3(-1f, 1f, 1f);
+            Destroy(bullet, 1f);
         }
     }
 
@@ -2169,36 +2169,36 @@ public class PlayerController : MonoBehaviour
     {
         if (isright)
         {
-            GameObject a = Instantiate(Effatk5Zed,
+            GameObject eff = Instantiate(Effatk5Zed,
                 AttackZed.position, Quaternion.identity);
-            a.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 500);
-            a.GetComponent<SkeletonAnimation>().skeleton.FlipX = false;
-            Destroy(a, 0.35f);
+            eff.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 500);
+            eff.GetComponent<SkeletonAnimation>().skeleton.FlipX = false;
+            Destroy(eff, 0.35f);
         }
         else
         {
-            GameObject a = Instantiate(Effatk5Zed,
+            GameObject eff = Instantiate(Effatk5Zed,
                 AttackZed.position, Quaternion.identity);
-            a.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 500);
-            a.GetComponent<SkeletonAnimation>().skeleton.FlipX = true;
-            Destroy(a, 0.35f);
+            eff.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 500);
+            eff.GetComponent<SkeletonAnimation>().skeleton.FlipX = true;
+            Destroy(eff, 0.35f);
         }
     }
     void skill1Zed()
     {
         if (isright)
         {
-            GameObject a = Instantiate(Effskill1Zed,
+            GameObject eff = Instantiate(Effskill1Zed,
                 AttackZed.position, Quaternion.identity);
-            a.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 500);
-            a.GetComponent<SkeletonAnimation>().skeleton.FlipX = false;
+            eff.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 500);
+            eff.GetComponent<SkeletonAnimation>().skeleton.FlipX = false;
         }
         else
         {
-            GameObject a = Instantiate(Effskill1Zed,
+            GameObject eff = Instantiate(Effskill1Zed,
                 AttackZed.position, Quaternion.identity);
-            a.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 500);
-            a.GetComponent<SkeletonAnimation>().skeleton.FlipX = true;
+            eff.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 500);
+            eff.GetComponent<SkeletonAnimation>().skeleton.FlipX = true;
         }
     }
 
@@ -2389,10 +2389,10 @@ public class PlayerController : MonoBehaviour
     /// <summary>
     /// Invoked 0.5 s after a movement tutorial step to move to the next step.
     /// </summary>
-    void abc()
+    void nextTutorialStep()
     {
         GameManager.GetInstance().number_tutorial += 1;
-        CancelInvoke("abc");
+        CancelInvoke("nextTutorialStep");
     }
 
     /// <summary>

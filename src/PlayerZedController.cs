@@ -24,7 +24,7 @@ public class PlayerZedController : MonoBehaviour
     /// <summary>
     /// Combo step, raised by each "chuyen" event and reset by AnimationComplete.
     /// </summary>
-    private int a;
+    private int countCombo;
 
     public bool isright = true;
     public int damagePlayer;
@@ -91,17 +91,17 @@ public class PlayerZedController : MonoBehaviour
         // The combo chains like the hero's: the next attack starts only after "chuyen" and a new press.
         if (attack && !skill1 && !skill2)
         {
-            if (a == 0 && !chuyen)
+            if (countCombo == 0 && !chuyen)
             {
                 SetAnim(AnimationName[2], false);
                 isComplete = true;
             }
-            else if (a >= 1 && a <= 3 && chuyen && !isComplete)
+            else if (countCombo >= 1 && countCombo <= 3 && chuyen && !isComplete)
             {
-                SetAnim(AnimationName[a + 2], false);
+                SetAnim(AnimationName[countCombo + 2], false);
                 isComplete = true;
             }
-            else if (a == 4 && chuyen && !isComplete)
+            else if (countCombo == 4 && chuyen && !isComplete)
             {
                 SetAnim(AnimationName[8], false);
                 isComplete = true;
@@ -178,7 +178,7 @@ public class PlayerZedController : MonoBehaviour
         skill2 = false;
         isComplete = true;
         chuyen = false;
-        a = 0;
+        countCombo = 0;
     }
 
     /// <summary>
@@ -203,7 +203,7 @@ public class PlayerZedController : MonoBehaviour
         }
         else if (e.ToString() == "chuyen")
         {
-            a++;
+            countCombo++;
             chuyen = true;
         }
     }
