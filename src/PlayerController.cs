@@ -789,8 +789,7 @@ public class PlayerController : MonoBehaviour
         {
             switch (GameManager.GetInstance().indexVukhi)
             {
-                case 0
-                    :
+                case 0:
                     if (state.ToString() == "none_attack_1" || state.ToString() == "none_attack_2" ||
                         state.ToString() == "none_attack_3" || state.ToString() == "none_attack_4")
                     {
