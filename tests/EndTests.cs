@@ -1,4 +1,4 @@
-/// <summary>Jobs 19 to 21 and 29 to 31: winning, losing, pausing and moving on, ads, saving, the rating prompt.</summary>
+/// <summary>Winning, losing, pausing and moving on, ads, saving, the rating prompt.</summary>
 public class EndTests
 {
     /// <summary>Stage 1 (two waves of one enemy) is won after about twelve seconds.</summary>

@@ -1,4 +1,4 @@
-/// <summary>Jobs 17 and 18: the enemies, kills, exp and levels.</summary>
+/// <summary>The enemies, kills, exp and levels.</summary>
 public class EnemyTests
 {
     const string Done = "Tutorial=4 ";

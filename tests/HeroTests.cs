@@ -1,4 +1,4 @@
-/// <summary>Jobs 11 to 16: loading, the stage's start, and the hero's moves, attacks, skills and heals.</summary>
+/// <summary>Loading, the stage's start, and the hero's moves, attacks, skills and heals.</summary>
 public class HeroTests
 {
     const string Done = "Tutorial=4 ";

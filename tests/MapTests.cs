@@ -1,4 +1,4 @@
-/// <summary>Jobs 6 to 10: the map scene.</summary>
+/// <summary>The map scene.</summary>
 public class MapTests
 {
     const string Done = "Tutorial=4 ";

@@ -1,4 +1,4 @@
-/// <summary>Jobs 1 to 5: the Menu scene.</summary>
+/// <summary>The Menu scene.</summary>
 public class MenuTests
 {
     [Fact]

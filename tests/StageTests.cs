@@ -1,4 +1,4 @@
-/// <summary>Jobs 22 to 28: boss stages, endless, the tutorial, owned items, the clone, equipment, decorations.</summary>
+/// <summary>Boss stages, endless, the tutorial, owned items, the clone, equipment, decorations.</summary>
 public class StageTests
 {
     [Fact]
